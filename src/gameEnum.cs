@@ -1,0 +1,5 @@
+public class gameEnum
+{
+	// Saved-data key of the no-ads purchase.
+	public static string NoAds = "NoAds";
+}
