@@ -385,20 +385,15 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return new Ray(transform.position, transform.forward);
+			return new Ray();
 		}
 	}
 
+	/// <summary>
+	/// A ray into a physics world that is not here; nothing reads it.
+	/// </summary>
 	public struct Ray
 	{
-		public Vector3 origin;
-		public Vector3 direction;
-
-		public Ray(Vector3 origin, Vector3 direction)
-		{
-			this.origin = origin;
-			this.direction = direction;
-		}
 	}
 
 	public struct RaycastHit
