@@ -299,8 +299,8 @@ public class car_selection : MonoBehaviour {
 		
 		
 		
-		// Re-shows the equip button for bought cars; together with the checks above, each car
-		// shows exactly one of buy or equip.
+		// Re-shows the equip button for bought cars and flags them for Update; together with the
+		// checks above, each car shows exactly one of buy or equip.
 		CheckBuyBtn();
 		
 	}
@@ -318,8 +318,7 @@ public class car_selection : MonoBehaviour {
 	void Update () {
 
 		// Only cars whose carNB flag is set are refreshed each frame. Car 1 starts flagged; cars 2
-		// to 6 get flagged only when bought on this screen. Cars bought in earlier sessions keep
-		// the buttons set by Start and the click handlers.
+		// to 6 get flagged when CheckBuyBtn finds them bought or when bought on this screen.
 		if(car1B == true){
 			if(selectedBikeData.selectedbike == "Bus1"){
 				equip_1.enabled = false;
@@ -496,7 +495,8 @@ public class car_selection : MonoBehaviour {
 				//save began touch 2d point
 				firstPressPos = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
 			}
-			if(Input.GetMouseButtonUp(0))
+			// A release that CheckButtonEvent took as a tap (clickT) is not a swipe.
+			if(Input.GetMouseButtonUp(0) && !clickT)
 			{
 				//save ended touch 2d point
 				secondPressPos = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
@@ -581,33 +581,38 @@ public class car_selection : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only turns buttons on for bought cars; it never hides equip for unbought ones.
+	/// Only turns buttons on, and the carNB flag, for bought cars; it never hides equip for unbought ones.
 	/// </summary>
 	void CheckBuyBtn(){
 		
 		if(PlayerPrefs.GetString("carBuy2") == "true"){
 			buy_2.enabled = false;
 			equip_2.enabled = true;
+			car2B = true;
 		}
 		
 		if(PlayerPrefs.GetString("carBuy3") == "true"){
 			buy_3.enabled = false;
 			equip_3.enabled = true;
+			car3B = true;
 		}
 		
 		if(PlayerPrefs.GetString("carBuy4") == "true"){
 			buy_4.enabled = false;
 			equip_4.enabled = true;
+			car4B = true;
 		}
 		
 		if(PlayerPrefs.GetString("carBuy5") == "true"){
 			buy_5.enabled = false;
 			equip_5.enabled = true;
+			car5B = true;
 		}
 		
 		if(PlayerPrefs.GetString("carBuy6") == "true"){
 			buy_6.enabled = false;
 			equip_6.enabled = true;
+			car6B = true;
 		}
 	}
 	

@@ -60,6 +60,7 @@ public class CarSelectionTests
 		Assert.Contains("cab2", Shown(host.Run("swipe 700 400 400 400")));
 		Assert.Contains("cab2", Shown(host.Run("swipe 200 400 600 400")));
 		Assert.Contains("cab2", Shown(host.Run("swipe 500 300 560 600")));
+		Assert.Contains("cab2", Shown(host.Run("swipe 600 400 602 400")));
 	}
 
 	[Fact]
@@ -95,6 +96,9 @@ public class CarSelectionTests
 		Assert.DoesNotContain("equiped1", car1);
 		Assert.Contains("equiped1", Shown(host.Run("click equip1")));
 		Assert.Equal("Bus1", selectedBikeData.selectedbike);
+		string[] car2 = Shown(host.Run("click right_arrow"));
+		Assert.Contains("equip2", car2);
+		Assert.DoesNotContain("equiped2", car2);
 	}
 
 	private static Host Leave(string button)
