@@ -47,9 +47,9 @@ public class StorePage : MonoBehaviour
 	private float buildTexPageWidth = 1280f;
 	private float buildTexPageHeight = 720f;
 	
-	private void GuiTextureSizer(GUITexture guitextureName, int textureWidth, int textureHeight)
+	private void GuiTextureSizer(GUITexture texture, int textureWidth, int textureHeight)
 	{
-		guitextureName.pixelInset = new Rect(0f, 0f, (float)Screen.width * ((float)textureWidth / this.buildTexPageWidth), (float)Screen.height * ((float)textureHeight / this.buildTexPageHeight));
+		texture.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / this.buildTexPageWidth), Screen.height * (textureHeight / this.buildTexPageHeight));
 	}
 	
 	private void Start()
@@ -67,19 +67,19 @@ public class StorePage : MonoBehaviour
 		this.GuiTextureSizer(this.noadsGui, 154, 279);
 		this.GuiTextureSizer(this.carBuyGui, 154, 279);
 		this._box = GameObject.Find("box").guiTexture;
-		this._box.pixelInset = new Rect(0f, 0f, (float)Screen.width * 0.82f, (float)Screen.height * 0.76f);
+		this._box.pixelInset = new Rect(0f, 0f, Screen.width * 0.82f, Screen.height * 0.76f);
 		this._f_b = GameObject.Find("f_b").guiTexture;
-		this._f_b.pixelInset = new Rect(0f, 0f, (float)Screen.width * 0.16f, (float)Screen.height * 0.056f);
+		this._f_b.pixelInset = new Rect(0f, 0f, Screen.width * 0.16f, Screen.height * 0.056f);
 		this._more = GameObject.Find("more").guiTexture;
-		this._more.pixelInset = new Rect(0f, 0f, (float)Screen.width * 0.06f, (float)Screen.height * 0.09f);
+		this._more.pixelInset = new Rect(0f, 0f, Screen.width * 0.06f, Screen.height * 0.09f);
 		this._sound = GameObject.Find("sound").guiTexture;
-		this._sound.pixelInset = new Rect(0f, 0f, (float)Screen.width * 0.06f, (float)Screen.height * 0.09f);
+		this._sound.pixelInset = new Rect(0f, 0f, Screen.width * 0.06f, Screen.height * 0.09f);
 		this._back = GameObject.Find("back").guiTexture;
-		this._back.pixelInset = new Rect(0f, 0f, (float)Screen.width * 0.05f, (float)Screen.height * 0.08f);
+		this._back.pixelInset = new Rect(0f, 0f, Screen.width * 0.05f, Screen.height * 0.08f);
 		this.vehicle = GameObject.Find("vehicle").guiTexture;
-		this.vehicle.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 2), (float)Screen.height / 1.3f);
+		this.vehicle.pixelInset = new Rect(0f, 0f, Screen.width / 2, Screen.height / 1.3f);
 		this.title = GameObject.Find("title").guiTexture;
-		this.title.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 9), (float)(Screen.width / 10));
+		this.title.pixelInset = new Rect(0f, 0f, Screen.width / 9, Screen.width / 10);
 		iTween.MoveTo(this._f_b.gameObject, iTween.Hash(new object[]
 		{
 			"x",
@@ -128,9 +128,9 @@ public class StorePage : MonoBehaviour
 		this.lboard = GameObject.Find("lBorad").guiTexture;
 		this.lboard.pixelInset = new Rect(0f, 0f, Screen.width / 9.5f, Screen.height / 4);
 		this.noAds = GameObject.Find("gplus").guiTexture;
-		this.noAds.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 13), (float)(Screen.width / 14));
+		this.noAds.pixelInset = new Rect(0f, 0f, Screen.width / 13, Screen.width / 14);
 		this.bribevia = GameObject.Find("webaddress").guiTexture;
-		this.bribevia.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 4), (float)(Screen.width / 12));
+		this.bribevia.pixelInset = new Rect(0f, 0f, Screen.width / 4, Screen.width / 12);
 		iTween.FadeTo(this.title.gameObject, iTween.Hash(new object[]
 		{
 			"alpha",
