@@ -308,7 +308,6 @@ public class car_selection : MonoBehaviour {
     private void OnGUI()
     {
         GUI.skin = guiskin;
-        GUIStyle d = new GUIStyle();
         guiskin.label.fontSize = Screen.width / 50;
 		GUI.Label(new Rect(Screen.width * 0.16f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.4f), "");
         GUI.Label(new Rect(Screen.width * 0.19f, Screen.height * 0.2f, Screen.width * 0.8f, Screen.height * 0.4f), "");
